@@ -98,7 +98,7 @@ public static class Scenes
     gun.topfan = Child(heli, "topfan");
     gun.heliMuzzelFlash = Child(Child(heli, "Gun"), "muzzleFlash");
     Child(gun.heliMuzzelFlash, "HeliGunSound");
-    gun.prefebgunBullet = At(Prefab("heliBullet"), -40f, 25f, 80f);
+    gun.prefebgunBullet = At(Prefab("heliBullet"), -40f, 20f, 80f);
     gun.prefebgunBullet.AddComponent<Rigidbody>();
     gun.targetPoint = player;
   }
