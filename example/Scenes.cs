@@ -39,7 +39,6 @@ public static class Scenes
     m.shareClass = share;
     m.bestscoreLabel = new GameObject("BestLevel").AddComponent<GUIText>();
     m.MenuAudio = new GameObject("MenuAudio");
-    m.MenuAudio.AddComponent<AudioSource>();
   }
 
   static void Level()
