@@ -34,7 +34,7 @@ public class HeliMainWingSpin : MonoBehaviour
       // A new blink starts every frame while the condition holds, so the flash stays lit. Each
       // blink turns it off one second after it began.
       this.StartCoroutine(this.blink());
-      if (PlayerPrefs.GetString("SoundOn") == "False")
+      if (PlayerPrefs.GetString("SoundOn") == "False" || this.SPlayerRotation.isPause)
         this.transform.Find("Gun/HeliGunSound").gameObject.SetActive(false);
       else
         this.transform.Find("Gun/HeliGunSound").gameObject.SetActive(true);

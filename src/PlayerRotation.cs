@@ -65,11 +65,11 @@ public class PlayerRotation : MonoBehaviour
     public AudioClip Bomb;
 
     /// <summary>
-    /// These are captured once when the object is created. A later screen size or orientation
+    /// These are captured once in Start. A later screen size or orientation
     /// change is not reflected in any layout that uses them.
     /// </summary>
-    private float SW = Screen.width; 
-    private float SH = Screen.height;
+    private float SW; 
+    private float SH;
     
     public GUISkin guiSkin;
     public GUIStyle texPause;
@@ -108,6 +108,8 @@ public class PlayerRotation : MonoBehaviour
     public void Start()
     {
     GameObject.Find("Admob").SendMessage("RequestInterstitial");
+    SW = Screen.width;
+    SH = Screen.height;
     SelWeapon = WEAPON_GUN;
 	// The fire hit-box is square and sized from screen height. For example, with SH=720 it is
 	// 155.5 px wide and sits 72 px up from the bottom-left origin.
@@ -320,10 +322,9 @@ int randomvalue = Random.Range(0,2);
     }
 	
 	  float healthNow;
-		// At exactly 1000, the bar uses the last stored currentHealth out of 100. For example,
-		// with SH=720, btnHealthWidth is 239, and currentHealth 100 gives 100/100*239/1.2 ≈ 199
-		// px.
-		if (SPlayerProperties.playerHealth == 1000) healthNow = currentHealth/100*btnHealthWidth/1.2f; 
+		// At exactly 1000, the bar is full. For example, with SH=720, btnHealthWidth is 239, which
+		// gives 239/1.2 ≈ 199 px.
+		if (SPlayerProperties.playerHealth == 1000) healthNow = SPlayerProperties.playerHealth/1000f*btnHealthWidth/1.2f; 
 		else {
 		// Below 1000, health is read on a 0..1000 scale. For example, 500 gives 500/1000*239/1.23
 		// ≈ 97 px.
@@ -437,6 +438,7 @@ int randomvalue = Random.Range(0,2);
 			rlCharacterPos.y = transform.position.y + 0.05f;
 			character.transform.position = rlCharacterPos;
 			rlGunBurst--;
+			counterRL--;
 			}
 			if (rlGunBurst <= 0){
 			rlRocket.gameObject.SetActive(false);
@@ -464,9 +466,9 @@ int randomvalue = Random.Range(0,2);
 		// so whatever sits under the crosshair at call time is the target.
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 		// hit is static, so every instance and every running checkHit coroutine share it. The
-		// rocket branches below wait before reading it, so they see whatever the latest raycast
-		// stored at that moment.
+		// rocket branches below wait before they use the hit, so they keep their own copy.
 		if (Physics.Raycast(ray, out hit)) {
+			RaycastHit rocketHit = hit;
 			// This unbraced if covers the whole else-if chain down to the Heli55 case. With the
 			// rocket launcher selected, none of these per-tag effects run.
 			if (SelWeapon == WEAPON_GUN)
@@ -562,10 +564,10 @@ int randomvalue = Random.Range(0,2);
 		// This delay gives the rocket time to fly before the explosion appears at the stored hit
 		// point.
 		yield return new WaitForSeconds(0.5f);
-		explosion = (GameObject)Instantiate(prefabExplosion, hit.point, this.transform.rotation);
+		explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point, this.transform.rotation);
 		Destroy(explosion, 2);
 		Destroy(prefebRL, 1);
-    	hit.collider.gameObject.SetActive(false);
+    	rocketHit.collider.gameObject.SetActive(false);
     	// heliPower is static, so this value stays in place for every instance until something
     	// else writes it.
     	heliPower = 10;
@@ -575,14 +577,14 @@ int randomvalue = Random.Range(0,2);
 		if (hit.collider.tag == "Container"){
 		yield return new WaitForSeconds(1);
 		// The container explosion is offset by 10 world units along z from the hit point.
-		explosion = (GameObject)Instantiate(prefabExplosion, hit.point+new Vector3(0,0,10), this.transform.rotation);
+		explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point+new Vector3(0,0,10), this.transform.rotation);
 		Destroy(explosion, 2);
 		Destroy(prefebRL, 1);
 		}
 		else
 		if (hit.collider.tag == "Tower" || hit.collider.tag == "Terrain"){
 		yield return new WaitForSeconds(0.5f);
-		explosion = (GameObject)Instantiate(prefabExplosion, hit.point, this.transform.rotation);
+		explosion = (GameObject)Instantiate(prefabExplosion, rocketHit.point, this.transform.rotation);
 		Destroy(explosion, 2);
 		Destroy(prefebRL, 1);
 		}

@@ -34,17 +34,11 @@ public class menu : MonoBehaviour
   private float SH;
   public GameObject MenuAudio;
 
-  /// <summary>
-  /// Screen size is read once here, so every layout rect uses the size at construction.
-  /// </summary>
-  public menu()
-  {
-    this.SW = (float) Screen.width;
-    this.SH = (float) Screen.height;
-  }
-
   public void Start()
   {
+    // Screen size is read once here, so every layout rect uses the size at Start.
+    this.SW = (float) Screen.width;
+    this.SH = (float) Screen.height;
     // An object named Admob must already be in the scene. Otherwise Find returns null and this
     // call throws.
     GameObject.Find("Admob").SendMessage("RequestInterstitial");

@@ -56,6 +56,10 @@ public class HelicopterTests : Game
     PlayerPrefs.SetString("SoundOn", "True");
     this.Run("wait 0.03");
     Assert.True(Part("Apache(Clone)", "Gun/HeliGunSound").activeSelf);
+    this.Run("tap 1230 50", "wait 0.03");
+    Assert.False(Part("Apache(Clone)", "Gun/HeliGunSound").activeSelf);
+    this.Run("tap 650 340", "wait 0.03");
+    Assert.True(Part("Apache(Clone)", "Gun/HeliGunSound").activeSelf);
     HeliInstantiate.isRotateTowardsPlayer = false;
     this.Run("tap 1230 50");
     Assert.False(Part("Apache(Clone)", "Gun/HeliGunSound").activeSelf);

@@ -34,6 +34,9 @@ public class LevelTests : Game
     screen = this.Screen();
     Assert.Contains("texture (49, 39, 97, -18) clockFG", screen);
     Assert.Contains("texture (1099, 463, 170, 170) texFire1", screen);
+    this.Properties.playerHealth = 1000;
+    this.Run("wait 0.03");
+    Assert.Contains("texture (49, 39, 199, -18) clockFG", this.Screen());
   }
 
   [Fact]
@@ -122,6 +125,18 @@ public class LevelTests : Game
     this.Run("wait 0.15");
     Assert.Equal((PlayerRotation.hit.point + new Vector3(0f, 0f, 10f)).ToString(), Find("prefabExplosion(Clone)").transform.position.ToString());
     Assert.Equal(1, Count(this.Run(Fire), "Sound RLFireSound"));
+    this.Run("wait 1.1");
+    Assert.Equal("Sound EmptyBurstSound", this.Run(Fire).Trim());
+    Assert.False(Find("rlRocket").activeSelf);
+  }
+
+  [Fact]
+  public void RocketDownsItsOwnTargetWhenTheGunHitsAnotherBeforeItLands()
+  {
+    this.Play();
+    this.Run("tap 80 350", "aim Apache(Clone)", Fire, "tap 80 260", "aim Terrain", "wait 0.3", Fire, "wait 0.5");
+    Assert.False(Find("Apache(Clone)").activeSelf);
+    Assert.True(Find("Terrain").activeSelf);
   }
 
   [Fact]
