@@ -49,7 +49,7 @@ public class HeliMainWingSpin : MonoBehaviour
   public IEnumerator blink()
   {
     this.transform.Find("Gun/muzzleFlash").gameObject.SetActive(true);
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.transform.Find("Gun/muzzleFlash").gameObject.SetActive(false);
   }
 }

@@ -50,7 +50,7 @@ public class HelicopterGun : MonoBehaviour
     this.prefebgunBullet.transform.rotation = Quaternion.Slerp(this.prefebgunBullet.transform.rotation, targetRotation, Time.deltaTime * 2f);
     // The push follows the helicopter's forward axis, not the bullet's new rotation.
     this.prefebgunBullet.rigidbody.AddForce(this.transform.TransformDirection(Vector3.forward * 50000f));
-    yield return (object) new WaitForSeconds(2f);
+    yield return new WaitForSeconds(2f);
     this.prefebgunBullet.SetActive(false);
     // The bullet is reused: it is hidden and parked 5 units above the muzzle flash.
     this.prefebgunBullet.transform.position = this.heliMuzzelFlash.transform.position + new Vector3(0.0f, 5f, 0.0f);

@@ -37,8 +37,8 @@ public class menu : MonoBehaviour
   public void Start()
   {
     // Screen size is read once here, so every layout rect uses the size at Start.
-    this.SW = (float) Screen.width;
-    this.SH = (float) Screen.height;
+    this.SW = Screen.width;
+    this.SH = Screen.height;
     // An object named Admob must already be in the scene. Otherwise Find returns null and this
     // call throws.
     GameObject.Find("Admob").SendMessage("RequestInterstitial");
@@ -80,7 +80,7 @@ public class menu : MonoBehaviour
   public void Update()
   {
     // A missing Highscore reads as 0, shown as "Level 0".
-    this.bestscoreLabel.text = "My Best : Level " + (object) PlayerPrefs.GetInt("Highscore");
+    this.bestscoreLabel.text = "My Best : Level " + PlayerPrefs.GetInt("Highscore");
     // Escape toggles the quit dialog, so a second press closes it.
     if (Input.GetKeyDown(KeyCode.Escape))
       menu.isQuit = !menu.isQuit;
@@ -172,16 +172,16 @@ public class menu : MonoBehaviour
     this.missionBtn.normal.background = (Texture2D) Resources.Load("missionBtn");
     this.missionBtn.hover.background = (Texture2D) Resources.Load("missionBtn1");
     this.missionBtn.active.background = (Texture2D) Resources.Load("missionBtn1");
-    this.musicOnText.normal.background = (Texture2D) (Texture) Resources.Load("musicOn", typeof (Texture));
-    this.musicOffText.normal.background = (Texture2D) (Texture) Resources.Load("musicOff", typeof (Texture));
+    this.musicOnText.normal.background = (Texture2D) Resources.Load("musicOn", typeof (Texture));
+    this.musicOffText.normal.background = (Texture2D) Resources.Load("musicOff", typeof (Texture));
     this.texShare.normal.background = (Texture2D) Resources.Load("texShare");
     this.texShare.hover.background = (Texture2D) Resources.Load("texShare1");
     this.texShare.active.background = (Texture2D) Resources.Load("texShare1");
     this.texApp.normal.background = (Texture2D) Resources.Load("texApp");
     this.texApp.hover.background = (Texture2D) Resources.Load("texApp1");
     this.texApp.active.background = (Texture2D) Resources.Load("texApp1");
-    this.texSoundOn.normal.background = (Texture2D) (Texture) Resources.Load("texSoundOn", typeof (Texture));
-    this.texSoundOff.normal.background = (Texture2D) (Texture) Resources.Load("texSoundOff", typeof (Texture));
+    this.texSoundOn.normal.background = (Texture2D) Resources.Load("texSoundOn", typeof (Texture));
+    this.texSoundOff.normal.background = (Texture2D) Resources.Load("texSoundOff", typeof (Texture));
     this.texTitle = (Texture) Resources.Load("texTitle", typeof (Texture));
     this.texBG = (Texture) Resources.Load("texBG", typeof (Texture));
     this.texQuitBG = (Texture) Resources.Load("texQuit", typeof (Texture));
@@ -198,6 +198,6 @@ public class menu : MonoBehaviour
     // The zero-second wait ends the coroutine after one frame. The indicator stays up.
     Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
     Handheld.StartActivityIndicator();
-    yield return (object) new WaitForSeconds(0.0f);
+    yield return new WaitForSeconds(0.0f);
   }
 }
