@@ -31,8 +31,7 @@ public class HelicopterGun : MonoBehaviour
       this.transform.Find("Gun/muzzleFlash").gameObject.SetActive(true);
       if (PlayerPrefs.GetString("SoundOn") == "False")
         this.transform.Find("Gun/muzzleFlash/HeliGunSound").gameObject.SetActive(false);
-      bool flag = HelicopterGun.isFire;
-      if (flag)
+      if (HelicopterGun.isFire)
         this.StartCoroutine(this.Fire());
     }
     if (HeliInstantiate.isRotateTowardsPlayer)

@@ -65,8 +65,7 @@ public class menu : MonoBehaviour
       PlayerPrefs.Save();
     }
     this.LoadMyResources();
-    GameObject gameObject = new GameObject("Admob");
-    gameObject.AddComponent("AdmobInterstitial");
+    new GameObject("Admob").AddComponent("AdmobInterstitial");
   }
 
   public void OnEnable()
