@@ -31,7 +31,7 @@ public class HelicopterTests : Game
   }
 
   [Fact]
-  public void H1_TurnedTowardThePlayerTheFlashBlinksAndTheGunSoundPlays()
+  public void WingSpinTurnedTowardThePlayerTheFlashBlinksAndTheGunSoundPlays()
   {
     HeliInstantiate.isRotateTowardsPlayer = true;
     this.Run("wait 0.9");
@@ -47,7 +47,7 @@ public class HelicopterTests : Game
   }
 
   [Fact]
-  public void H1_GunSoundIsOffWithSoundOffTurnedAwayOrPaused()
+  public void WingSpinGunSoundIsOffWithSoundOffTurnedAwayOrPaused()
   {
     PlayerPrefs.SetString("SoundOn", "False");
     HeliInstantiate.isRotateTowardsPlayer = true;
@@ -67,7 +67,7 @@ public class HelicopterTests : Game
   }
 
   [Fact]
-  public void H2_TurnedTowardThePlayerAndWaitingItFiresOneBulletThatIsParkedTwoSecondsLater()
+  public void HelicopterGunTurnedTowardThePlayerAndWaitingItFiresOneBulletThatIsParkedTwoSecondsLater()
   {
     HelicopterGun gun = Find("Heli22").GetComponent<HelicopterGun>();
     GameObject bullet = gun.prefebgunBullet;
@@ -88,7 +88,7 @@ public class HelicopterTests : Game
   }
 
   [Fact]
-  public void H2_GunSoundIsOffWithSoundOffAndTheFlashIsOffTurnedAway()
+  public void HelicopterGunSoundIsOffWithSoundOffAndTheFlashIsOffTurnedAway()
   {
     PlayerPrefs.SetString("SoundOn", "False");
     HeliInstantiate.isRotateTowardsPlayer = true;

@@ -13,7 +13,7 @@ public class LevelTests : Game
   string Play() => this.Run("wait 0.1", "tap 1000 540", "wait 0.1");
 
   [Fact]
-  public void P1_StartAsksForAnAdSelectsTheGunLoadsTheHudAndSizesTheFonts()
+  public void StartAsksForAnAdSelectsTheGunLoadsTheHudAndSizesTheFonts()
   {
     Assert.Equal(2, Count(this.Play(), "Admob RequestInterstitial"));
     Assert.Equal(this.Player.WEAPON_GUN, this.Player.SelWeapon);
@@ -22,7 +22,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P2_HudDrawsTheCrosshairBothHealthBarFormulasAndTheFireButton()
+  public void HudDrawsTheCrosshairBothHealthBarFormulasAndTheFireButton()
   {
     this.Play();
     string[] screen = this.Screen();
@@ -40,7 +40,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P3_GunFiresFlamesBulletsAnimationSoundRecoilAndHitsAContainer()
+  public void GunFiresFlamesBulletsAnimationSoundRecoilAndHitsAContainer()
   {
     this.Play();
     string printed = this.Run("aim Container", Fire);
@@ -98,7 +98,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P4_RocketLauncherFiresReloadsAndBlowsUpAHelicopterHalfASecondLater()
+  public void RocketLauncherFiresReloadsAndBlowsUpAHelicopterHalfASecondLater()
   {
     this.Play();
     string printed = this.Run("tap 80 350", "aim Apache(Clone)", Fire);
@@ -140,7 +140,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P5_GunButtonHidesTheLauncherAndShowsTheGun()
+  public void GunButtonHidesTheLauncherAndShowsTheGun()
   {
     this.Play();
     this.Run("tap 80 350");
@@ -151,7 +151,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P6_PauseSendsOneAdByCountersAndResumes()
+  public void PauseSendsOneAdByCountersAndResumes()
   {
     this.Play();
     string printed = this.Run("tap 1230 50", "wait 0.5");
@@ -176,7 +176,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P7_EscapeSendsAnAdHidesTheWayPointAndShowsTheEscapePanel()
+  public void EscapeSendsAnAdHidesTheWayPointAndShowsTheEscapePanel()
   {
     this.Play();
     Assert.Contains("Admob adds", this.Run("key Escape"));
@@ -202,7 +202,7 @@ public class LevelTests : Game
   [Theory]
   [InlineData(1, "Admob ShowInterstitial")]
   [InlineData(2, "Admob heyz")]
-  public void P8_GameOverHidesBothWeaponsPausesAndSendsOneAd(int seed, string ad)
+  public void GameOverHidesBothWeaponsPausesAndSendsOneAd(int seed, string ad)
   {
     this.Play();
     UnityEngine.Random.seed = seed;
@@ -230,7 +230,7 @@ public class LevelTests : Game
   }
 
   [Fact]
-  public void P9_HelicopterAudioComesBackOnWhileNotPaused()
+  public void HelicopterAudioComesBackOnWhileNotPaused()
   {
     this.Play();
     AudioSource audio = Find("Apache(Clone)").GetComponent<AudioSource>();

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Game
 {
   [Fact]
-  public void M1_StartNormalisesSettingsAsksForAnAdLoadsTexturesAndAddsASecondAdmob()
+  public void StartNormalisesSettingsAsksForAnAdLoadsTexturesAndAddsASecondAdmob()
   {
     PlayerPrefs.SetString("MusicOn", "False");
     PlayerPrefs.SetString("SoundOn", "no");
@@ -16,7 +16,7 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M2_BestLevelReadsHighscore()
+  public void BestLevelReadsHighscore()
   {
     this.Run("wait 0.1");
     Assert.Contains("text My Best : Level 0", this.Screen());
@@ -26,7 +26,7 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M3_MusicButtonFlipsMusicOnAndMenuAudioFollowsNextFrame()
+  public void MusicButtonFlipsMusicOnAndMenuAudioFollowsNextFrame()
   {
     this.Run("wait 0.1", "tap 80 300");
     Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
@@ -40,7 +40,7 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M4_SoundButtonFlipsSoundOn()
+  public void SoundButtonFlipsSoundOn()
   {
     this.Run("wait 0.1", "tap 80 430");
     Assert.Equal("False", PlayerPrefs.GetString("SoundOn"));
@@ -49,7 +49,7 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M5_PlayStartsTheIndicatorAndLoadsLevel1()
+  public void PlayStartsTheIndicatorAndLoadsLevel1()
   {
     string printed = this.Run("wait 0.1", "tap 1000 540");
     Assert.Contains("StartActivityIndicator Large\nLoadLevel 1", printed.ReplaceLineEndings("\n"));
@@ -57,13 +57,13 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M6_ShareButtonCallsTheSharePlugIn()
+  public void ShareButtonCallsTheSharePlugIn()
   {
     Assert.Contains("Share sheet asked for", this.Run("wait 0.1", "tap 100 550"));
   }
 
   [Fact]
-  public void M7_StoreButtonsOpenTheirAddresses()
+  public void StoreButtonsOpenTheirAddresses()
   {
     this.Run("wait 0.1");
     Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Sample+Studio+Games", this.Run("tap 350 550"));
@@ -71,7 +71,7 @@ public class MenuTests : Game
   }
 
   [Fact]
-  public void M8_EscapeTogglesTheQuitDialogWithOneAdPerMenu()
+  public void EscapeTogglesTheQuitDialogWithOneAdPerMenu()
   {
     this.Run("wait 0.1");
     Assert.Contains("Admob ShowInterstitial", this.Run("key Escape"));
